@@ -76,6 +76,8 @@ public class Cursor : MonoBehaviour
             transform.position = positions["Dialogue"];
             return;
         }
+
+        transform.position = positions[position];
         
         if (state == State.MENU)
         {

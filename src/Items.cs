@@ -6,7 +6,8 @@ public class Items
 
     public static Dictionary<string, string[]> items = new Dictionary<string, string[]>
     {
-        {"Mushi", new string[]{"Item1"}}
+        {"Mushi", new string[]{"Item1"}},
+        {"Kabuto", new string[]{}}
     };
 
     public static void Use(string itemName)

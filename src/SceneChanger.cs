@@ -16,6 +16,7 @@ public class SceneChanger : MonoBehaviour
         {
             if (SceneManager.GetActiveScene().name == "Market")
             {
+                Cursor.foe = Foe.foes["bijoutière"];
                 SceneManager.LoadScene("Fight");
             }
             // Not else-if, but LoadScene completes later so the active name is still Market here
