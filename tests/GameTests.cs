@@ -66,6 +66,8 @@ public class GameTests
 
     private static string Shown(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
+    private static string[] Slots() => new[] { Shown("Slot1"), Shown("Slot2"), Shown("Slot3") };
+
     private static Vector3 Position(string name) => GameObject.Find(name).transform.position;
 
     private string[] Lines() => output.ToString().Split(System.Environment.NewLine);
@@ -144,9 +146,9 @@ public class GameTests
         Assert.Equal(-1.2f + 1.79f, Position("Cursor").x, 3);
         Press("Return");
         Assert.Null(GameObject.Find("FightMenu"));
-        Assert.Equal(new[] { "Item1", "", "" }, new[] { Shown("Slot1"), Shown("Slot2"), Shown("Slot3") });
+        Assert.Equal(new[] { "Item1", "", "" }, Slots());
         Press("Backspace", "LeftArrow", "Return");
-        Assert.Equal(new[] { "Seduction", "Bondage", "Swarm of Hoplia Coerulea" }, new[] { Shown("Slot1"), Shown("Slot2"), Shown("Slot3") });
+        Assert.Equal(new[] { "Seduction", "Bondage", "Swarm of Hoplia Coerulea" }, Slots());
     }
 
     [Fact]
@@ -156,12 +158,12 @@ public class GameTests
         Assert.Null(GameObject.Find("ArrowUp"));
         Assert.NotNull(GameObject.Find("ArrowDown"));
         Press("DownArrow", "DownArrow", "DownArrow");
-        Assert.Equal(new[] { "Bondage", "Swarm of Hoplia Coerulea", "Belittling" }, new[] { Shown("Slot1"), Shown("Slot2"), Shown("Slot3") });
+        Assert.Equal(new[] { "Bondage", "Swarm of Hoplia Coerulea", "Belittling" }, Slots());
         Assert.Equal(-1.9f, Position("Cursor").y, 3);
         Assert.NotNull(GameObject.Find("ArrowUp"));
         Assert.Null(GameObject.Find("ArrowDown"));
         Press("UpArrow", "UpArrow", "UpArrow");
-        Assert.Equal(new[] { "Seduction", "Bondage", "Swarm of Hoplia Coerulea" }, new[] { Shown("Slot1"), Shown("Slot2"), Shown("Slot3") });
+        Assert.Equal(new[] { "Seduction", "Bondage", "Swarm of Hoplia Coerulea" }, Slots());
         Assert.Equal(-1.5f, Position("Cursor").y, 3);
         Assert.Null(GameObject.Find("ArrowUp"));
         Press("Backspace");
@@ -201,7 +203,7 @@ public class GameTests
         Assert.Contains("a", Lines());
         Press("RightArrow", "Return");
         Assert.NotNull(GameObject.Find("DropdownMenu"));
-        Assert.Equal(new[] { "", "", "" }, new[] { Shown("Slot1"), Shown("Slot2"), Shown("Slot3") });
+        Assert.Equal(new[] { "", "", "" }, Slots());
     }
 
     [Fact]

@@ -37,9 +37,10 @@ namespace UnityEngine
 
         private static void Physics()
         {
-            List<Collider2D> colliders = GameObject.all.Where(o => o.visible).SelectMany(o => o.components.OfType<Collider2D>()).ToList();
+            List<Component> components = GameObject.all.Where(o => o.visible).SelectMany(o => o.components).ToList();
+            List<Collider2D> colliders = components.OfType<Collider2D>().ToList();
 
-            foreach (Rigidbody2D body in GameObject.all.Where(o => o.visible).SelectMany(o => o.components.OfType<Rigidbody2D>()))
+            foreach (Rigidbody2D body in components.OfType<Rigidbody2D>())
             {
                 Collider2D box = body.GetComponent<Collider2D>();
                 float bottom = box.Bottom;
