@@ -24,6 +24,14 @@ namespace UnityEngine
             frame++;
         }
 
+        // The old scene's objects go, with what was shown of them and the triggers they touched.
+        internal static void Unload()
+        {
+            GameObject.all.Clear();
+            shown.Clear();
+            touching.Clear();
+        }
+
         internal static void Send(string message)
         {
             foreach (GameObject o in GameObject.all.ToList())

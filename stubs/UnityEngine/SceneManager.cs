@@ -39,7 +39,7 @@ namespace UnityEngine.SceneManagement
 
             active = pending;
             pending = null;
-            GameObject.all.Clear();
+            Engine.Unload();
             builders[active]();
             Engine.Send("Awake");
             Engine.Send("Start");
