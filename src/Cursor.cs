@@ -230,7 +230,8 @@ public class Cursor : MonoBehaviour
             dropDownArrows[1].SetActive(false);
         }
         
-        if (Input.GetKeyDown(Controls.validate))
+        // An empty list has nothing to use, so validate waits for cancel.
+        if (Input.GetKeyDown(Controls.validate) && dropDownContent.Length != 0)
         {
             if (state == State.ATTACK)
             {

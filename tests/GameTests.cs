@@ -204,6 +204,9 @@ public class GameTests
         Press("RightArrow", "Return");
         Assert.NotNull(GameObject.Find("DropdownMenu"));
         Assert.Equal(new[] { "", "", "" }, Slots());
+        Press("Return");
+        Assert.DoesNotContain(Lines(), line => line.Contains("Exception"));
+        Assert.Equal("Kabuto", Shown("PlayerName"));
     }
 
     [Fact]
