@@ -11,19 +11,19 @@ public class PlayerManager : MonoBehaviour
         // Seeded once; static state persists across scene loads, so HP carries over.
         if (players.Count == 0)
         {
-            Player rtd = new Player();
-            rtd.playerName = "Mushi";
-            rtd.hp = 100;
-            rtd.attack = 4;
-            rtd.defense = 6;
-            players[rtd.playerName] = rtd;
+            Player mushi = new Player();
+            mushi.playerName = "Mushi";
+            mushi.hp = 100;
+            mushi.attack = 4;
+            mushi.defense = 6;
+            players[mushi.playerName] = mushi;
 
-            Player kabz = new Player();
-            kabz.hp = 100;
-            kabz.attack = 6;
-            kabz.defense = 4;
-            kabz.playerName = "Kabuto";
-            players[kabz.playerName] = kabz;
+            Player kabuto = new Player();
+            kabuto.hp = 100;
+            kabuto.attack = 6;
+            kabuto.defense = 4;
+            kabuto.playerName = "Kabuto";
+            players[kabuto.playerName] = kabuto;
             
             // Set only on first seeding; the list is null until this Awake runs.
             Player.playerOrder = new List<string>{"Mushi", "Kabuto"};
