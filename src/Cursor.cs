@@ -182,7 +182,7 @@ public class Cursor : MonoBehaviour
             {
                 // Slot number is the last character minus 48 (ASCII '0'), so "Dropdown2" steps to
                 // "Dropdown1"; this only works for single-digit slots.
-                position = "Dropdown" + ((int) position[position.Length - 1] - 48 - 1);
+                position = "Dropdown" + (position[position.Length - 1] - 48 - 1);
                 transform.position = positions[position];
             }
         }
@@ -201,14 +201,14 @@ public class Cursor : MonoBehaviour
             
             else
             {
-                position = "Dropdown" + ((int) position[position.Length - 1] - 48 + 1);
+                position = "Dropdown" + (position[position.Length - 1] - 48 + 1);
                 transform.position = positions[position];
             }
         }
         
         // Index of the entry in slot one is dropDownIndex minus (slot − 1); above zero means
         // hidden entries exist above.
-        if (dropDownIndex - ((int) position[position.Length - 1] - 48 - 1) > 0)
+        if (dropDownIndex - (position[position.Length - 1] - 48 - 1) > 0)
         {
             dropDownArrows[0].SetActive(true);
         }
@@ -220,7 +220,7 @@ public class Cursor : MonoBehaviour
 
         // Down arrow shows when more than three entries remain past the top of the window, e.g. 4
         // entries with window at 0.
-        if (dropDownIndex - ((int) position[position.Length - 1] - 48 - 1) < dropDownContent.Length - 3)
+        if (dropDownIndex - (position[position.Length - 1] - 48 - 1) < dropDownContent.Length - 3)
         {
             dropDownArrows[1].SetActive(true);
         }
