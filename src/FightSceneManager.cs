@@ -61,9 +61,7 @@ public class FightSceneManager : MonoBehaviour
     public static void changeFoeSprite()
     {
         // Foe sprite must sit at Resources/Sprites/Foe/<foeName>.
-        string name = Cursor.foe.foeName;
-        Sprite sprite = Resources.Load<Sprite>("Sprites/Foe/" + name);
-        foeSprite.sprite = sprite;
+        foeSprite.sprite = Resources.Load<Sprite>("Sprites/Foe/" + Cursor.foe.foeName);
     }
 
     private void Dialogue()
@@ -103,8 +101,7 @@ public class FightSceneManager : MonoBehaviour
 
     public void message()
     {
-        string message = dialogueTexts.Dequeue();
-        dialogue.text = message;
+        dialogue.text = dialogueTexts.Dequeue();
     }
     
 }
