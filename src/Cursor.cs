@@ -277,7 +277,7 @@ public class Cursor : MonoBehaviour
     {
         string[] skills = Skills.skills[foe.foeName];
         // Passing null as foe: enemy skills read their attacker from Foe.foes by name instead.
-        Skills.Use(Skills.skills[foe.foeName][Random.Range(0, skills.Length)], null);
+        Skills.Use(skills[Random.Range(0, skills.Length)], null);
 
         playerIndex = 0;
         playerName.text = Player.players[Player.playerOrder[playerIndex]].playerName;
