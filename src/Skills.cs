@@ -44,8 +44,7 @@ public class Skills
     static void Bondage()
     {
         // Mushi attack 4 gives 20 raw damage; with defense 5 that is 4 HP.
-        int nbCorps = Player.players["Mushi"].attack * 5;
-        foe.takeDamages(nbCorps);
+        foe.takeDamages(Player.players["Mushi"].attack * 5);
     }
     
     static void SwarmofHopliaCoerulea()
@@ -67,8 +66,7 @@ public class Skills
     
     static void Knifethrow()
     {
-        int nbKnifes = Player.players["Kabuto"].attack * 10;
-        foe.takeDamages(nbKnifes);
+        foe.takeDamages(Player.players["Kabuto"].attack * 10);
     }
 
     static void Knockout()
@@ -85,8 +83,7 @@ public class Skills
 
     static void Firecracker()
     {
-        int nbPetanque = Player.players["Kabuto"].attack * 15;
-        foe.takeDamages(nbPetanque);
+        foe.takeDamages(Player.players["Kabuto"].attack * 15);
     }
 
     static void Graphites()
